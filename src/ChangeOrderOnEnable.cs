@@ -1,0 +1,15 @@
+using UnityEngine;
+using Utils;
+
+public class ChangeOrderOnEnable : MonoBehaviour
+{
+    [SerializeField]
+    private SpriteRenderer spriteRenderer;
+    [SerializeField]
+    private int layerChange;
+
+    private void OnEnable()
+    {
+        spriteRenderer.sortingOrder += layerChange;
+    }
+}
