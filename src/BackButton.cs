@@ -28,11 +28,18 @@ public class BackButton : Utils.Button , ICommunicant
       {
             wiggleRoom = 20f;
             GlobalEvents.AddListener<WebViewEvent>(DisableButton);
+            GlobalEvents.AddListener<BackButtonCompletionEvent>(LockButton);
       }
 
       void OnDisable()
       {
             GlobalEvents.RemoveListener<WebViewEvent>(DisableButton);
+            GlobalEvents.RemoveListener<BackButtonCompletionEvent>(LockButton);
+      }
+
+      void LockButton(BackButtonCompletionEvent evt)
+      {
+            isLocked |= evt.Key == "Disable";
       }
 
       void DisableButton(WebViewEvent evt)

@@ -4,7 +4,6 @@
  * DebugUtil.ShowDebugs is on.
  */
 using UnityEngine;
-using UnityEngine.Serialization;
 using Utils;
 
 public class PlayAnimationOnMultiConditionalSwipe : MonoBehaviour
@@ -39,11 +38,6 @@ public class PlayAnimationOnMultiConditionalSwipe : MonoBehaviour
         multiSwipe = GetComponent<MultiConditionalSwipe>();
     }
 
-    private void OnEnable()
-    {
-        enabled = false;
-    }
-    
     private void Start()
     {
         animationPlaying = false;

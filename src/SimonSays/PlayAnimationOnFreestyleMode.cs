@@ -6,7 +6,6 @@
  */
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Serialization;
 using Utils;
 
 namespace SimonSays

@@ -151,6 +151,7 @@ namespace SimonSays
 						Debug.Log("[SSMultiplayerGameController] Right button tapped");
 					}
 					Utils.GlobalEvents.Invoke(new TapButtonEvent(currentButton));
+					Utils.GlobalEvents.Invoke(new OnPlayerTappedButton(currentButton));
 					currentButtonID++;
 					if(currentButtonID < simonSays.Count)
 					{
@@ -200,6 +201,7 @@ namespace SimonSays
 					{
 						indicators.SetActive(false);
 						Utils.GlobalEvents.Invoke(new TapButtonEvent(buttons[i]));
+						Utils.GlobalEvents.Invoke(new OnPlayerTappedButton(buttons[i]));
 						simonSays.Add(i);
 						chooseButton = false;
 						FinishRound();

@@ -3,7 +3,6 @@
  * by frame for it to finish, logging each rise in progress, and repeats.
  */
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using System.Collections;
 
 namespace Utils {

@@ -66,7 +66,7 @@ namespace Utils {
 
 			// Enumerating here runs the scan once and keeps the names in a list, so the result can
 			// be read many times without another scan.
-			IEnumerable<Type> types = AllTypesFrom (type);
+			IEnumerable<Type> types = AllTypesFrom (type, checkInterfaces);
 			List<string> names = new List<string>();
 			foreach (Type t in types) {
 				names.Add (t.FullName);
