@@ -22,6 +22,7 @@ public class LocaliseText : MonoBehaviour
 	/// </summary>
 	void Start ()
 	{
+		LanguageLocalisation.SelectLanguageCode();
 		text.text = LanguageLocalisation.GetLanguageText(textFilePath);
 	}
 }

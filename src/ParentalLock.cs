@@ -76,6 +76,7 @@ public class ParentalLock : MonoBehaviour
     private void ResetParentalLock() // resets the parental lock
     {
         taps = 0;
+		LanguageLocalisation.SelectLanguageCode();
 		text.text = LanguageLocalisation.GetLanguageText("ParentalLockTranslations");
 
 		if (onAnswerCorrect == null)

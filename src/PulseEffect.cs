@@ -48,6 +48,7 @@ public class PulseEffect : MonoBehaviour
             currentScaleTarget = minPulse;
         } else {
             currentScaleTarget = maxPulse;
+            currentTick++;
         }
     }
 

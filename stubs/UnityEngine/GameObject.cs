@@ -102,6 +102,12 @@ namespace UnityEngine
             return null;
         }
 
+        /// <summary>The first active object of that name (for the host: the example's commands).</summary>
+        public static GameObject Find(string name)
+        {
+            return World.FindAll<GameObject>().Find(gameObject => gameObject.name == name);
+        }
+
         public T[] GetComponents<T>()
         {
             List<T> found = new List<T>();
