@@ -12,18 +12,14 @@ using Utils;
 
 public static class Game
 {
-    private static GameObject services;
-    private static readonly Dictionary<AudioSource, float> heard = new Dictionary<AudioSource, float>();
-
     /// <summary>A fresh world (Random seeded with 0) holding the game, showing the loading screen.</summary>
     public static void Build()
     {
         World.Reset();
-        heard.Clear();
         MainMenuButton.buttonClicked = false;
         MultiplayerGameHandler.canUseHelpButton = false;
 
-        services = Scene.Make("Services");
+        GameObject services = Scene.Make("Services");
         Scene.Add<AudioManager>(services);
         Scene.Add<GameboardStatusManager>(services);
         Scene.Add<MusicMuzzler>(services);
@@ -88,22 +84,15 @@ public static class Game
                 return;
             }
             Scene.Tap(target);
-            Listen();
         }
         else if (words.Length == 2 && words[0] == "wait")
         {
-            float seconds = float.Parse(words[1], CultureInfo.InvariantCulture);
-            for (int frame = 0; frame < Math.Round(seconds * 60f); frame++)
-            {
-                World.Step();
-                Listen();
-            }
+            World.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
         }
         else if (line.Trim() == "key escape")
         {
             World.ReleaseKey(KeyCode.Escape);
             World.Step();
-            Listen();
         }
         else
         {
@@ -111,24 +100,10 @@ public static class Game
         }
     }
 
-    /// <summary>The console's speaker: prints each sound the AudioManager starts (a source's start time tells a new play).</summary>
-    private static void Listen()
-    {
-        foreach (AudioSource source in services.GetComponents<AudioSource>())
-        {
-            float start = World.GetField<float>(source, "startTime");
-            if (source.isPlaying && (!heard.TryGetValue(source, out float last) || last != start))
-            {
-                heard[source] = start;
-                Console.WriteLine("[Sound] " + source.clip.name);
-            }
-        }
-    }
-
     private static GameObject Board(AudioAsset completed)
     {
         GameObject board = Scene.Make("Board");
-        SSButton[] buttons = Buttons(board);
+        SSButton[] buttons = Buttons(board, "Button");
         Gameboard gameboard = Scene.Add<Gameboard>(board, ("id", 1));
         SSInfo info = Info(board, buttons, 3);
         SSGameController game = Scene.Add<SSGameController>(board, ("simonSaysInfo", info));
@@ -153,7 +128,7 @@ public static class Game
     private static GameObject Tutorial(AudioAsset completed)
     {
         GameObject tutorial = Scene.Make("Tutorial");
-        SSInfo info = Info(tutorial, Buttons(tutorial), 4);
+        SSInfo info = Info(tutorial, Buttons(tutorial, "Button"), 4);
         SSTutorial game = Scene.Add<SSTutorial>(tutorial, ("simonSaysInfo", info));
         World.SetField(info, "manager", Scene.Add<SSManager>(tutorial, ("tutorial", true), ("completionAudioAsset", completed), ("completionDelay", 1f)));
         Scene.Add<AnalyticComponent>(tutorial, ("screenName", "Tutorial"));
@@ -216,13 +191,14 @@ public static class Game
         return two;
     }
 
-    /// <summary>The Resources prefab "MultiplayerGameboard-ID": a camera, the board's game and a character to cheer or cry.</summary>
+    /// <summary>The Resources prefab "MultiplayerGameboard-ID": a camera, the board's game (off while it is the other player's turn),
+    /// its buttons BoardIDButton0..3, always shown, and a character to cheer or cry.</summary>
     private static void MultiplayerBoard(int id)
     {
         GameObject root = Scene.Make("MultiplayerGameboard-" + id);
         Camera camera = Scene.Add<Camera>(Child("BoardCamera", root));
         GameObject game = Child("Game", root);
-        SSInfo info = Info(game, Buttons(game), 0);
+        SSInfo info = Info(game, Buttons(root, "Board" + id + "Button"), 0);
         SSMultiplayerGameController controller = Scene.Add<SSMultiplayerGameController>(game, ("simonSaysInfo", info), ("indicators", Child("Indicators", game)));
         GameObject character = Child("Character", root, 0f, 4f);
         Scene.Skeleton(character, ("cheer", 1f), ("cry", 1f));
@@ -236,14 +212,14 @@ public static class Game
         Prefab(root);
     }
 
-    /// <summary>Four buttons Button0..Button3 (top right, top left, bottom right, bottom left) with show and tap animations.</summary>
-    private static SSButton[] Buttons(GameObject parent)
+    /// <summary>Four buttons NAME0..NAME3 (top right, top left, bottom right, bottom left) with show and tap animations.</summary>
+    private static SSButton[] Buttons(GameObject parent, string name)
     {
         Type animationType = typeof(SSButton).GetField("animations", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).FieldType.GetElementType();
         SSButton[] buttons = new SSButton[4];
         for (int i = 0; i < buttons.Length; i++)
         {
-            GameObject button = Child("Button" + i, parent, i % 2 == 0 ? 2f : -2f, i < 2 ? 1.5f : -1.5f);
+            GameObject button = Child(name + i, parent, i % 2 == 0 ? 2f : -2f, i < 2 ? 1.5f : -1.5f);
             Scene.Skeleton(button, ("show", 0.5f), ("tap", 0.5f));
             Scene.Add<LocalEvents>(button);
             AnimationController controller = Scene.Add<AnimationController>(button);
@@ -252,9 +228,9 @@ public static class Game
             for (int a = 0; a < 2; a++)
             {
                 object animation = Activator.CreateInstance(animationType);
-                string name = a == 0 ? "show" : "tap";
-                World.SetField(animation, "Name", name);
-                World.SetField(animation, "ListenTo", Enum.Parse(animationType.GetField("ListenTo").FieldType, name));
+                string kind = a == 0 ? "show" : "tap";
+                World.SetField(animation, "Name", kind);
+                World.SetField(animation, "ListenTo", Enum.Parse(animationType.GetField("ListenTo").FieldType, kind));
                 animations.SetValue(animation, a);
             }
             buttons[i] = Scene.Add<SSButton>(button, ("animController", controller), ("buttonPosition", (SSButton.ButtonPlace)i), ("animations", animations));

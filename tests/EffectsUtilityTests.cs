@@ -202,6 +202,8 @@ public class EffectsUtilityTests : WorldTest
         Add<SpriteAnimation>(blink, ("spriteRenderer", eye), ("sprites", sprites), ("timeBetweenSprites", 0.1f), ("DisablegameobjectOnComplete", true));
         GameObject heart = Kid("Heart", root);
         Add<PulseEffect>(heart, ("triggerOnEnable", true), ("loop", true), ("minPulse", Vector3.one), ("maxPulse", new Vector3(2f, 2f, 2f)), ("pulseSpeed", 10f));
+        GameObject beat = Kid("Beat", root);
+        Add<PulseEffect>(beat, ("triggerOnEnable", true), ("ticks", 1), ("minPulse", Vector3.one), ("maxPulse", new Vector3(2f, 2f, 2f)), ("pulseSpeed", 10f));
         ParticleSystem sparkle = Add<ParticleSystem>(Kid("Sparkle", root));
         Add<PlayParticlesOnEnable>(sparkle.gameObject, ("particles", sparkle));
         Add<StartFadeOnEnable>(Kid("Dimmer", root), ("destAlpha", 1f), ("speed", 0.5f));
@@ -222,6 +224,9 @@ public class EffectsUtilityTests : WorldTest
             leastAfter = most > 1.9f ? Math.Min(leastAfter, heart.transform.localScale.x) : leastAfter;
         }
         Assert.True(leastAfter < 1.1f);
+        float settled = beat.transform.localScale.x;
+        World.Run(1f);
+        Assert.Equal(settled, beat.transform.localScale.x);
         Assert.False(blink.activeSelf);
         Assert.Null(UnityEngine.Object.FindObjectOfType<Image>());
         Assert.InRange(spinner.transform.eulerAngles.z, 90f * Time.time - 5f, 90f * Time.time + 1f);

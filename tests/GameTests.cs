@@ -108,7 +108,7 @@ public class GameTests : WorldTest
         Run("wait 1");
         Assert.True(help != null);
 
-        Run("tap Button0", "wait 0.5");
+        Run("tap Board1Button0", "wait 0.5");
         help = GameObject.Find("HelpButton-0");
         Scene.Tap(help);
         Run("wait 1");
@@ -175,16 +175,18 @@ public class GameTests : WorldTest
         Assert.True(GameObject.Find("HelpButton-0") != null);
 
         SSMultiplayerGameController first = Object.FindObjectOfType<SSMultiplayerGameController>();
-        Run("tap Button0", "wait 0.5");
+        Run("tap Board1Button0");
+        Assert.Equal("show", Controller("Board2Button0").AnimationName);
+        Run("wait 0.5");
         SSMultiplayerGameController second = Object.FindObjectOfType<SSMultiplayerGameController>();
         Assert.NotSame(first, second);
-        Repeat(second);
-        Run("tap Button1", "wait 0.5");
+        Repeat(second, null, "Board2Button");
+        Run("tap Board2Button1", "wait 0.5");
         Assert.Same(first, Object.FindObjectOfType<SSMultiplayerGameController>());
         Assert.Equal(new[] { 0, 1 }, first.SimonSays);
 
         Await(first);
-        Run("tap Button2", "wait 1");
+        Run("tap Board1Button2", "wait 1");
         Assert.True(Object.FindObjectOfType<FireworksRocket>() != null);
         Assert.True(GameObject.Find("ReplayButton") != null);
         Assert.True(GameObject.Find("BackButton") == null);
@@ -244,12 +246,12 @@ public class GameTests : WorldTest
     }
 
     /// <summary>Waits for the round to start, then taps the sequence back (the game's own by default).</summary>
-    private static void Repeat(MonoBehaviour game, IEnumerable<int> sequence = null)
+    private static void Repeat(MonoBehaviour game, IEnumerable<int> sequence = null, string name = "Button")
     {
         Await(game);
         foreach (int button in (sequence ?? World.GetField<List<int>>(game, "simonSays")).ToList())
         {
-            Run("tap Button" + button);
+            Run("tap " + name + button);
         }
     }
 

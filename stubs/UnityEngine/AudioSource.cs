@@ -1,7 +1,9 @@
 // Stand-in for Unity's AudioSource and AudioListener (UnityEngine), written for this project's
-// scripts: no sound is made. A source plays its clip from Play for the clip's length of game time
-// (divided by pitch), or until Stop when it loops; a disabled source or one on an inactive object
-// has stopped.
+// scripts: no sound is made; Play prints the clip's name. A source plays its clip from Play for
+// the clip's length of game time (divided by pitch), or until Stop when it loops; a disabled source
+// or one on an inactive object has stopped.
+using System;
+
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
@@ -36,6 +38,7 @@ namespace UnityEngine
             }
             playing = true;
             startTime = Time.time;
+            Console.WriteLine("[Sound] " + clip.name);
         }
 
         public void Stop()
