@@ -239,7 +239,7 @@ namespace UnityEngine
 
         private static bool IsSerialized(FieldInfo field)
         {
-            return !field.IsInitOnly && !field.IsNotSerialized
+            return !field.IsInitOnly && !field.IsDefined(typeof(NonSerializedAttribute), false)
                 && (field.IsPublic || field.IsDefined(typeof(SerializeField), false))
                 && IsSerializable(field.FieldType, true);
         }
@@ -264,7 +264,7 @@ namespace UnityEngine
         /// <summary>A plain [Serializable] class or struct of the project (not a delegate or a System type).</summary>
         private static bool IsSerializableData(Type type)
         {
-            return (type.Attributes & TypeAttributes.Serializable) != 0 && !type.IsAbstract && !type.IsInterface
+            return type.IsDefined(typeof(SerializableAttribute), false) && !type.IsAbstract && !type.IsInterface
                 && !type.IsPrimitive && !typeof(Delegate).IsAssignableFrom(type) && !typeof(Object).IsAssignableFrom(type)
                 && type.Namespace != "System" && !(type.Namespace ?? "").StartsWith("System.");
         }
