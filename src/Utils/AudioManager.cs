@@ -3,6 +3,7 @@
  * otherwise one is added. Music goes to the music mixer group and sound effects to the SFX group,
  * so the mixer settings (SoundStartSetup, MusicMuzzler) apply to them. Done once it has woken.
  */
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Audio;
@@ -79,13 +80,7 @@ namespace Utils
 
         public void Stop(AudioAsset asset)
         {
-            foreach (AudioChannel channel in channels)
-            {
-                if (channel.Asset == asset)
-                {
-                    channel.Stop();
-                }
-            }
+            StopWhere(channel => channel.Asset == asset);
         }
 
         /// <summary>
@@ -93,13 +88,7 @@ namespace Utils
         /// </summary>
         public void Stop(string name)
         {
-            foreach (AudioChannel channel in channels)
-            {
-                if (channel.Asset.name == name)
-                {
-                    channel.Stop();
-                }
-            }
+            StopWhere(channel => channel.Asset.name == name);
         }
 
         /// <summary>
@@ -107,9 +96,14 @@ namespace Utils
         /// </summary>
         public void StopAll(bool sfx, bool music)
         {
+            StopWhere(channel => channel.Asset.IsMusic ? music : sfx);
+        }
+
+        private void StopWhere(Predicate<AudioChannel> match)
+        {
             foreach (AudioChannel channel in channels)
             {
-                if (channel.Asset.IsMusic ? music : sfx)
+                if (match(channel))
                 {
                     channel.Stop();
                 }
