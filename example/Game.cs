@@ -17,7 +17,6 @@ public static class Game
     {
         World.Reset();
         MainMenuButton.buttonClicked = false;
-        MultiplayerGameHandler.canUseHelpButton = false;
 
         GameObject services = Scene.Make("Services");
         Scene.Add<AudioManager>(services);

@@ -56,11 +56,11 @@ public class ParentalLock : MonoBehaviour
 		// Reset data
         if (parentalUI.activeSelf == true)
         {
-            // reset variables 
-			ResetParentalLock();
-
             // disable the tap
             Utils.TapUtils.tapEnabled = false;
+
+            // reset variables 
+			ResetParentalLock();
         }
         else
         {

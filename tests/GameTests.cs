@@ -62,6 +62,8 @@ public class GameTests : WorldTest
         Assert.True(Shown("Board"));
         Run("wait 2");
         Assert.True(Shown("MainMenu"));
+        Run("wait 1");
+        Assert.True(GameObject.Find("Fade") == null);
     }
 
     [Fact]
@@ -113,6 +115,13 @@ public class GameTests : WorldTest
         Scene.Tap(help);
         Run("wait 1");
         Assert.True(help == null);
+
+        Run("tap BackButton", "wait 3");
+        StartTwoPlayer();
+        help = GameObject.Find("HelpButton-0");
+        Scene.Tap(help);
+        Run("wait 1");
+        Assert.True(help != null);
     }
 
     [Fact]

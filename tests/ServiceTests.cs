@@ -212,6 +212,11 @@ public class ServiceTests : WorldTest
         Assert.False(menu.activeSelf);
         Scene.Tap(button);
         Assert.Single(Application.OpenedUrls);
+
+        parentalLock.DisplayParentalLock();
+        Assert.False(menu.activeSelf);
+        Scene.Tap(button);
+        Assert.Equal(2, Application.OpenedUrls.Count);
     }
 
     [Fact]

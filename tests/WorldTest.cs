@@ -14,6 +14,5 @@ public abstract class WorldTest
         Utils.TapUtils.tapEnabled = true;
         Utils.DebugUtil.ShowDebugs = false;
         MainMenuButton.buttonClicked = false;
-        SimonSays.MultiplayerGameHandler.canUseHelpButton = false;
     }
 }

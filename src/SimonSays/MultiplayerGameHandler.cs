@@ -92,6 +92,7 @@ namespace SimonSays
 		public void StartNewGame()
 		{
 			finished = false;
+			canUseHelpButton = false;
 			if(replayButton.activeInHierarchy)
 			{
 				replayButton.SetActive(false);

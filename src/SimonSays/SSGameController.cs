@@ -193,6 +193,7 @@ namespace SimonSays
             if (currentButtonID >= simonSays.Count)
             {
                 currentRound++;
+                currentButtonID = 0;
                 if (simonSaysInfo.Winable && currentRound >= simonSaysInfo.Rounds)
                 {
                     if (Utils.DebugUtil.ShowDebugs)
@@ -203,7 +204,6 @@ namespace SimonSays
                 }
                 else
                 {
-                    currentButtonID = 0;
                     Utils.GlobalEvents.Invoke<RoundCompletedEvent>(new RoundCompletedEvent());
                 }
             }
