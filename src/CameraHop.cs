@@ -70,6 +70,7 @@ public class CameraHop : MonoBehaviour {
                               OnCameraHopArrived();
                         }
                         enabled = false;
+                        return;
                   }
             }
             if (distanceToTarget < 0.1f)
@@ -81,6 +82,7 @@ public class CameraHop : MonoBehaviour {
                   }
                   //disable the camera hop so we can re-hop next time
                   enabled = false;
+                  return;
             }
 
             if (horizontal)
@@ -95,6 +97,7 @@ public class CameraHop : MonoBehaviour {
                               OnCameraHopArrived();
                         }
                         enabled = false;
+                        return;
                   }
 
             }
@@ -108,6 +111,7 @@ public class CameraHop : MonoBehaviour {
                               OnCameraHopArrived();
                         }
                         enabled = false;
+                        return;
                   }
             }
             //mostly for mobile we want to stop the hop when players touch the gameboard

@@ -12,4 +12,9 @@ public class ChangeOrderOnEnable : MonoBehaviour
     {
         spriteRenderer.sortingOrder += layerChange;
     }
+
+    private void OnDisable()
+    {
+        spriteRenderer.sortingOrder -= layerChange;
+    }
 }

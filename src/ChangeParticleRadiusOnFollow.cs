@@ -25,6 +25,15 @@ public class ChangeParticleRadiusOnFollow : MonoBehaviour
         }
     }
 
+    private void OnDisable()
+    {
+        foreach(FollowPathParticles follow in follows)
+        {
+            follow.onParticleFollowTriggered-=Trigger;
+            follow.onParticlesArrived-=Arrived;
+        }
+    }
+
     private void Trigger()
     {
         triggered = true;

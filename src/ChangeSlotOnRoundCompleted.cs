@@ -83,6 +83,8 @@ public class ChangeSlotOnRoundCompleted : MonoBehaviour
                   if(useSmokeParticles && round > 4)
                         Instantiate(smokeParticles, Vector3.zero, smokeParticles.transform.rotation);
                   round = 0;
+                  CancelInvoke("UpdateSlot");
+                  currentSlots.Clear();
                   slotChanger.RemoveAllChangedSlots();
             }
       }
@@ -94,6 +96,8 @@ public class ChangeSlotOnRoundCompleted : MonoBehaviour
                   if(useSmokeParticles && round > 4)
                         Instantiate(smokeParticles, Vector3.zero, smokeParticles.transform.rotation);
                   round = 0;
+                  CancelInvoke("UpdateSlot");
+                  currentSlots.Clear();
                   slotChanger.RemoveAllChangedSlots();
             }
       }

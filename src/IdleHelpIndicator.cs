@@ -22,6 +22,11 @@ public class IdleHelpIndicator : MonoBehaviour
         camHop.OnCameraHopArrived += DisableThis;
     }
 
+    private void OnDisable()
+    {
+        camHop.OnCameraHopArrived -= DisableThis;
+    }
+
     // Update is called once per frame
     void Update()
     {

@@ -54,6 +54,7 @@ public class LoopThroughAnimations : MonoBehaviour
     public void SetAnimationController(AnimationController controller)
     {
         CancelInvoke("PlayNextAnimation");
+        CancelInvoke("PlayAnimation");
 
         audioManager.StopAll(true, false);
         

@@ -49,7 +49,7 @@ public class MoreGamesPictureDownloader : MonoBehaviour
 
 			if (texture != null)
 			{
-				Sprite newSprite = Sprite.Create(texture, new Rect(0.0f, 0.0f, 512.0f, 512.0f), new Vector2(0.5f, 0.5f));
+				Sprite newSprite = Sprite.Create(texture, new Rect(0.0f, 0.0f, texture.width, texture.height), new Vector2(0.5f, 0.5f));
 				sprites.Add(newSprite);
 			}
 

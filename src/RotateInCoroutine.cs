@@ -9,7 +9,7 @@ public class RotateInCoroutine : MonoBehaviour
 
     private void OnEnable()
     {
-        StartCoroutine(Rotate());
+        StartCoroutine("Rotate");
     }
 
     private IEnumerator Rotate()
@@ -25,6 +25,6 @@ public class RotateInCoroutine : MonoBehaviour
     private void OnDisable()
     {
         loading = false;
-        StopCoroutine(Rotate());
+        StopCoroutine("Rotate");
     }
 }

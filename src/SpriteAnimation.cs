@@ -38,6 +38,7 @@ public class SpriteAnimation : MonoBehaviour
             this.timesToPlay = -1;
         }
         currentAnimationsPlayedCount = 0;
+        currentSprite = -1;
         InvokeRepeating("ChangeSprite", 0f, timeBetweenSprites);
     }
 
@@ -54,7 +55,7 @@ public class SpriteAnimation : MonoBehaviour
             currentAnimationsPlayedCount++;
             if (!looping && DisablegameobjectOnComplete)
             {
-                if(timesToPlay == -1 || timesToPlay == currentAnimationsPlayedCount)
+                if(timesToPlay == currentAnimationsPlayedCount)
                 {
                     currentSprite = 0;
                     gameObject.SetActive(false);
@@ -65,7 +66,7 @@ public class SpriteAnimation : MonoBehaviour
 
             if (!looping && DisableThisOnComplete)
             {
-                if (timesToPlay == -1 || timesToPlay == currentAnimationsPlayedCount)
+                if (timesToPlay == currentAnimationsPlayedCount)
                 {
                     currentSprite = 0;
                     enabled = false;

@@ -451,7 +451,7 @@ public class AnimationInputTests : WorldTest
         World.Step();
         Assert.True(seed == null);
         Assert.False(hidden.activeSelf);
-        Assert.Equal(4, sprite.sortingOrder);
+        Assert.Equal(1, sprite.sortingOrder);
         Assert.Equal(0, mesh.sortingOrder);
     }
 

@@ -211,7 +211,7 @@ public class EffectsUtilityTests : WorldTest
         Assert.True(sparkle.isPlaying);
 
         World.Step();
-        Assert.Same(sprites[1], eye.sprite);
+        Assert.Same(sprites[0], eye.sprite);
         Assert.Equal(45f, flag.transform.eulerAngles.z, 3);
         Assert.Equal(30f, vane.transform.eulerAngles.z, 3);
         World.Run(0.25f);
