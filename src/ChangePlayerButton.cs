@@ -12,8 +12,18 @@ public class ChangePlayerButton : Button
     [SerializeField]
     private int player;
 
+    private Vector3 restScale;
+
+    protected override void Awake()
+    {
+        base.Awake();
+        restScale = this.transform.localScale;
+    }
+
     protected override void OnClick()
     {
+        StopAllCoroutines();
+        this.transform.localScale = restScale;
         StartCoroutine(OnClickAnimation());
         characterSelect.ChangePlayer(player);
     }

@@ -175,7 +175,8 @@ public class GameTests : WorldTest
     public void TwoPlayersTakeTurnsUntilAWrongTapSetsOffFireworks()
     {
         Game.Build();
-        Run("wait 1", "tap TwoPlayerButton", "wait 1.5", "tap Turtle", "wait 1", "tap Beaver", "wait 2");
+        Run("wait 1", "tap TwoPlayerButton", "wait 1.5", "tap Player1", "tap Player1", "tap Turtle", "wait 1", "tap Beaver", "wait 2");
+        Assert.True(GameObject.Find("Player1").transform.localScale == Vector3.one);
         Assert.Equal("turtle", GameObject.Find("Player1").GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal("beaver", GameObject.Find("Player2").GetComponent<SpriteRenderer>().sprite.name);
         Run("tap Play", "wait 1");
