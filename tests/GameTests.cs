@@ -9,6 +9,16 @@ using Xunit;
 
 public class GameTests : WorldTest
 {
+    private class Dispatcher : IEventDispatcher
+    {
+        public int Count;
+
+        public void Invoke<T>(T evt) where T : IEvent
+        {
+            Count++;
+        }
+    }
+
     [Fact]
     public void LoadingLeadsToTheMenuWhoseButtonsOpenTheirScreens()
     {
@@ -24,6 +34,18 @@ public class GameTests : WorldTest
             Assert.False(Shown("MainMenu"));
             Assert.True(Shown(screen));
         }
+    }
+
+    [Fact]
+    public void LoadingReportsDoneOnce()
+    {
+        GameObject loading = Scene.Make("Loading");
+        Scene.Add<AudioManager>(loading);
+        Dispatcher dispatcher = new Dispatcher();
+        Scene.Add<Initializer>(loading, ("initializerObjects", new[] { loading })).RegisterEventDispatcher(dispatcher);
+        loading.SetActive(true);
+        World.Run(0.5f);
+        Assert.Equal(1, dispatcher.Count);
     }
 
     [Fact]

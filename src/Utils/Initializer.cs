@@ -42,11 +42,12 @@ namespace Utils {
 				}
 			}
 
-			// The event is raised again in every later frame while all remain done; with an empty
+			// The event is raised once, after which the component disables itself; with an empty
 			// list it fires from the first LateUpdate. The dispatcher must be registered before
 			// that.
 			if (done) {
 				eventDispatcher.Invoke(new InitializedEvent());	
+				enabled = false;
 			}
 		}
 	}
