@@ -36,8 +36,8 @@ public class GeneralGameboardFunctions : MonoBehaviour
     private float completionDelay;
 
     /// <summary>
-    /// Never reset within this component, so once the threshold is met every further signal passes
-    /// the check again.
+    /// Never reset within this component; only the signal that meets the threshold ends the board,
+    /// so further signals change nothing.
     /// </summary>
     private int currentCompleteEvents;
 
@@ -115,7 +115,7 @@ public class GeneralGameboardFunctions : MonoBehaviour
 
         // Example: with completeEventsRequired 2, the first signal only raises the count to 1, and
         // the second reaches 2 and runs the completion steps.
-        if (currentCompleteEvents >= completeEventsRequired)
+        if (currentCompleteEvents == completeEventsRequired)
         {
             GlobalEvents.Invoke(new Utils.BackButtonCompletionEvent(this.disableBackButtonEvent));
 

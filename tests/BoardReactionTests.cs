@@ -376,6 +376,7 @@ public class BoardReactionTests : WorldTest
         Assert.True(audio.IsPlaying(win));
 
         Scene.Tap(back);
+        Scene.Tap(go);
         World.Run(0.6f);
         Assert.True(AudioListener.volume < 1f);
         Assert.False(status.IsCompleted(7));
@@ -383,5 +384,6 @@ public class BoardReactionTests : WorldTest
         Assert.True(status.IsCompleted(7));
         Assert.True(mixer.GetFloat("MusicGroup", out volume) && volume == 0f);
         Assert.Equal(0, dispatcher.Count);
+        Assert.True(GameObject.Find("Fade") == null);
     }
 }
