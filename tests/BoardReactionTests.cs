@@ -143,6 +143,9 @@ public class BoardReactionTests : WorldTest
         skeleton.SetAttachment("head", "hair");
         character.Play("idle");
         Assert.Equal("hat", skeleton.FindSlot("head").Attachment.Name);
+        changer.ActivateSlot("head", "crown");
+        character.Play("idle");
+        Assert.Equal("hat", skeleton.FindSlot("head").Attachment.Name);
 
         GlobalEvents.Invoke(new WrongButtonPressedEvent());
         Assert.False(bow.activeSelf);

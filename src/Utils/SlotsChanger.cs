@@ -42,7 +42,7 @@ namespace Utils
                         chosenAttachment = null;
                   }
 
-                  if (mySkeleton.FindSlot(chosenSlot) != null || mySkeleton.GetAttachment(chosenSlot, chosenAttachment) != null)
+                  if (mySkeleton.FindSlot(chosenSlot) != null && (chosenAttachment == null || mySkeleton.GetAttachment(chosenSlot, chosenAttachment) != null))
                   {
                         allSlots.Add(chosenSlot);
                         allAttachments.Add(chosenAttachment);
