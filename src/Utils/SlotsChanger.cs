@@ -26,6 +26,11 @@ namespace Utils
                   myAnimController.OnAnimationBegin += ReSetAttachments;
             }
 
+            private void OnDisable()
+            {
+                  myAnimController.OnAnimationBegin -= ReSetAttachments;
+            }
+
             ///<param name="chosenSlot">The slot to change.</param>
             ///<param name="chosenAttachment">The attachment to set, or null / "null" to clear the slot.</param>
             ///<param name="element">The caller, used for logging.</param>
