@@ -18,12 +18,12 @@ public class GoToMail : MonoBehaviour
         if (!isReferal)
         {
             email = GlobalAppInfoData.CompanyEmail;
-            subject = Escape("Feedback:" + subject);
+            subject = "Feedback:" + subject;
             message = "Feedback: " + System.Environment.NewLine + "Specs: " + SystemInfo.deviceModel
                     + " " + SystemInfo.operatingSystem;
         }
  
-        Application.OpenURL("mailto:" + email + "?subject=" + subject + "&body=" + message);
+        Application.OpenURL("mailto:" + email + "?subject=" + Escape(subject) + "&body=" + Escape(message));
     }
 
     private string Escape(string url)

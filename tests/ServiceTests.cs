@@ -125,12 +125,12 @@ public class ServiceTests : WorldTest
         Make<GoToMail>(("isReferal", true)).GoToTheMail();
         Make<GoToURL>(("URL", "https://example.com/games")).GoToTheURL();
 
-        string line = Environment.NewLine;
+        string line = Uri.EscapeDataString(Environment.NewLine);
         Assert.Equal(new[]
         {
-            "mailto:info@evtetor.com?subject=Feedback%3AGameName&body=Feedback: " + line + "Specs: "
-                + SystemInfo.deviceModel + " " + SystemInfo.operatingSystem,
-            "mailto:?subject=GameName&body=Check out this app!" + line + "Link: http://onelink.to/ID",
+            "mailto:info@evtetor.com?subject=Feedback%3AGameName&body=Feedback%3A%20" + line + "Specs%3A%20"
+                + Uri.EscapeDataString(SystemInfo.deviceModel + " " + SystemInfo.operatingSystem),
+            "mailto:?subject=GameName&body=Check%20out%20this%20app%21" + line + "Link%3A%20http%3A%2F%2Fonelink.to%2FID",
             "https://example.com/games"
         }, Application.OpenedUrls, StringComparer.OrdinalIgnoreCase);
     }
