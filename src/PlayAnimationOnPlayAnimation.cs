@@ -26,6 +26,11 @@ public class PlayAnimationOnPlayAnimation : MonoBehaviour
         animController.OnAnimationBegin += PlayAnimation;
     }
 
+    private void OnDisable()
+    {
+        animController.OnAnimationBegin -= PlayAnimation;
+    }
+
     private void PlayAnimation()
     {
         foreach (var otherController in otherControllers)

@@ -121,7 +121,7 @@ public class AnimationInputTests : WorldTest
         var wave = Entry(main, "wave", "wave");
         var mirror = Controller(Scene.Make("Mirror"), ("wave", 1f), ("jump", 1f));
         var copy = Controller(Scene.Make("Copy"), ("wave", 1f), ("jump", 1f));
-        Scene.Add<PlayAnimationOnPlayAnimation>(main, ("animController", lead), ("otherControllers", new[] { mirror }), ("animationsToListenTo", new[] { wave }));
+        var follow = Scene.Add<PlayAnimationOnPlayAnimation>(main, ("animController", lead), ("otherControllers", new[] { mirror }), ("animationsToListenTo", new[] { wave }));
         Scene.Add<TestAnimator>(main, ("animController", lead), ("otherControllers", new[] { copy }));
         mirror.gameObject.SetActive(true);
         copy.gameObject.SetActive(true);
@@ -134,6 +134,14 @@ public class AnimationInputTests : WorldTest
         lead.Play("jump");
         Assert.Equal("wave", mirror.AnimationName);
         Assert.Equal("jump", copy.AnimationName);
+
+        var mirrored = Began(mirror);
+        follow.enabled = false;
+        lead.Play("wave");
+        Assert.Empty(mirrored);
+        follow.enabled = true;
+        lead.Play("wave");
+        Assert.Single(mirrored);
     }
 
     [Fact]
