@@ -143,6 +143,9 @@ public class BoardReactionTests : WorldTest
         skeleton.SetAttachment("head", "hair");
         character.Play("idle");
         Assert.Equal("hat", skeleton.FindSlot("head").Attachment.Name);
+        changer.ActivateSlot("head", "crown");
+        character.Play("idle");
+        Assert.Equal("hat", skeleton.FindSlot("head").Attachment.Name);
 
         GlobalEvents.Invoke(new WrongButtonPressedEvent());
         Assert.False(bow.activeSelf);
@@ -376,6 +379,7 @@ public class BoardReactionTests : WorldTest
         Assert.True(audio.IsPlaying(win));
 
         Scene.Tap(back);
+        Scene.Tap(go);
         World.Run(0.6f);
         Assert.True(AudioListener.volume < 1f);
         Assert.False(status.IsCompleted(7));
@@ -383,5 +387,6 @@ public class BoardReactionTests : WorldTest
         Assert.True(status.IsCompleted(7));
         Assert.True(mixer.GetFloat("MusicGroup", out volume) && volume == 0f);
         Assert.Equal(0, dispatcher.Count);
+        Assert.True(GameObject.Find("Fade") == null);
     }
 }

@@ -9,6 +9,16 @@ using Xunit;
 
 public class GameTests : WorldTest
 {
+    private class Dispatcher : IEventDispatcher
+    {
+        public int Count;
+
+        public void Invoke<T>(T evt) where T : IEvent
+        {
+            Count++;
+        }
+    }
+
     [Fact]
     public void LoadingLeadsToTheMenuWhoseButtonsOpenTheirScreens()
     {
@@ -24,6 +34,18 @@ public class GameTests : WorldTest
             Assert.False(Shown("MainMenu"));
             Assert.True(Shown(screen));
         }
+    }
+
+    [Fact]
+    public void LoadingReportsDoneOnce()
+    {
+        GameObject loading = Scene.Make("Loading");
+        Scene.Add<AudioManager>(loading);
+        Dispatcher dispatcher = new Dispatcher();
+        Scene.Add<Initializer>(loading, ("initializerObjects", new[] { loading })).RegisterEventDispatcher(dispatcher);
+        loading.SetActive(true);
+        World.Run(0.5f);
+        Assert.Equal(1, dispatcher.Count);
     }
 
     [Fact]
@@ -175,7 +197,8 @@ public class GameTests : WorldTest
     public void TwoPlayersTakeTurnsUntilAWrongTapSetsOffFireworks()
     {
         Game.Build();
-        Run("wait 1", "tap TwoPlayerButton", "wait 1.5", "tap Turtle", "wait 1", "tap Beaver", "wait 2");
+        Run("wait 1", "tap TwoPlayerButton", "wait 1.5", "tap Player1", "tap Player1", "tap Turtle", "wait 1", "tap Beaver", "wait 2");
+        Assert.True(GameObject.Find("Player1").transform.localScale == Vector3.one);
         Assert.Equal("turtle", GameObject.Find("Player1").GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal("beaver", GameObject.Find("Player2").GetComponent<SpriteRenderer>().sprite.name);
         Run("tap Play", "wait 1");

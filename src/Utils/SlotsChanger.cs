@@ -26,6 +26,11 @@ namespace Utils
                   myAnimController.OnAnimationBegin += ReSetAttachments;
             }
 
+            private void OnDisable()
+            {
+                  myAnimController.OnAnimationBegin -= ReSetAttachments;
+            }
+
             ///<param name="chosenSlot">The slot to change.</param>
             ///<param name="chosenAttachment">The attachment to set, or null / "null" to clear the slot.</param>
             ///<param name="element">The caller, used for logging.</param>
@@ -42,7 +47,7 @@ namespace Utils
                         chosenAttachment = null;
                   }
 
-                  if (mySkeleton.FindSlot(chosenSlot) != null || mySkeleton.GetAttachment(chosenSlot, chosenAttachment) != null)
+                  if (mySkeleton.FindSlot(chosenSlot) != null && (chosenAttachment == null || mySkeleton.GetAttachment(chosenSlot, chosenAttachment) != null))
                   {
                         allSlots.Add(chosenSlot);
                         allAttachments.Add(chosenAttachment);
