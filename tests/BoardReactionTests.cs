@@ -11,7 +11,7 @@ using Xunit;
 
 public class BoardReactionTests : WorldTest
 {
-    private class Dispatcher : IEventDispatcher
+    internal class Dispatcher : IEventDispatcher
     {
         public int Count;
 

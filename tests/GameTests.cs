@@ -9,16 +9,6 @@ using Xunit;
 
 public class GameTests : WorldTest
 {
-    private class Dispatcher : IEventDispatcher
-    {
-        public int Count;
-
-        public void Invoke<T>(T evt) where T : IEvent
-        {
-            Count++;
-        }
-    }
-
     [Fact]
     public void LoadingLeadsToTheMenuWhoseButtonsOpenTheirScreens()
     {
@@ -41,7 +31,7 @@ public class GameTests : WorldTest
     {
         GameObject loading = Scene.Make("Loading");
         Scene.Add<AudioManager>(loading);
-        Dispatcher dispatcher = new Dispatcher();
+        BoardReactionTests.Dispatcher dispatcher = new BoardReactionTests.Dispatcher();
         Scene.Add<Initializer>(loading, ("initializerObjects", new[] { loading })).RegisterEventDispatcher(dispatcher);
         loading.SetActive(true);
         World.Run(0.5f);
