@@ -1,6 +1,7 @@
 // The game through the example's scene (Game): jobs 1-9 of shared/JOBS.md, driven by its commands.
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using SimonSays;
 using UnityEngine;
 using UnityEngine.Audio;
@@ -44,6 +45,23 @@ public class GameTests : WorldTest
         Await(game);
         Assert.Equal(0, game.Round);
         Assert.Single(World.GetField<List<int>>(game, "simonSays"));
+    }
+
+    [Fact(Timeout = 10000)]
+    public async Task OnlyDifferentButtonsGoesOnOnceEveryButtonWasShown()
+    {
+        SSGameController game = Board();
+        World.SetField(game.GetComponent<SSInfo>(), "onlyDifferentButtons", true);
+        World.SetField(game.GetComponent<SSInfo>(), "winable", false);
+        for (int round = 0; round < 4; round++)
+        {
+            Repeat(game);
+        }
+        // No button is left unused for the fifth round: it must still come (the timeout fails a hang).
+        await Task.Run(() => Await(game));
+        List<int> sequence = World.GetField<List<int>>(game, "simonSays");
+        Assert.Equal(5, sequence.Count);
+        Assert.Equal(4, sequence.Take(4).Distinct().Count());
     }
 
     [Fact]

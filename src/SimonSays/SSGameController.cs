@@ -169,7 +169,7 @@ namespace SimonSays
         {
             itemBeingShown = false;
             int newInt = Random.Range(0, buttons.Length);
-            while (simonSaysInfo.OnlyDifferentButtons && simonSays.Count > 0 && simonSays.Contains(newInt))
+            while (simonSaysInfo.OnlyDifferentButtons && simonSays.Count > 0 && simonSays.Count < buttons.Length && simonSays.Contains(newInt))
             {
                 newInt = Random.Range(0, buttons.Length);
             }
