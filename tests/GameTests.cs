@@ -143,6 +143,21 @@ public class GameTests : WorldTest
     }
 
     [Fact]
+    public void TwoPlayerHelpBeforeTheTurnsSequenceShowsLetsThePlayerRepeatIt()
+    {
+        Game.Build();
+        StartTwoPlayer();
+        Run("tap Board1Button0", "wait 1");
+        Repeat(Object.FindObjectOfType<SSMultiplayerGameController>(), null, "Board2Button");
+        Run("tap Board2Button1", "wait 0.5", "tap HelpButton-0");
+        SSMultiplayerGameController first = Object.FindObjectOfType<SSMultiplayerGameController>();
+        Await(first);
+        Run("tap Board1Button0", "wait 1", "tap Board1Button1", "wait 0.5");
+        Assert.True(GameObject.Find("ReplayButton") == null);
+        Assert.True(World.GetField<bool>(first, "chooseButton"));
+    }
+
+    [Fact]
     public void FreestyleLetsEveryButtonPlayUntilSwitchedOff()
     {
         SSGameController game = Board();

@@ -262,6 +262,9 @@ namespace SimonSays
 
 		void OnHelpButtonPressedEvent(OnHelpButtonPressed evt)
 		{
+			CancelInvoke("ShowButtonOrder");
+			CancelInvoke("OnShowButtonInvoke");
+			CancelInvoke("ShowButtonOrderDelayed");
 			currentButtonID = 0;
 			roundStarted = false;
 			currentButton = null;
