@@ -238,6 +238,20 @@ public class GameTests : WorldTest
     }
 
     [Fact]
+    public void ReplayDuringTheFireworksIsNotRestartedWhenTheyEnd()
+    {
+        Game.Build();
+        StartTwoPlayer();
+        Run("tap Board1Button0", "wait 1.5", "tap Board2Button1", "wait 1");
+        Object.FindObjectOfType<MultiplayerGameHandler>().StartNewGame();
+        SSMultiplayerGameController game = Object.FindObjectOfType<SSMultiplayerGameController>();
+        Scene.Tap(game.GetComponent<SSInfo>().GetButtons()[0].gameObject);
+        Run("wait 10");
+        Assert.Single(Object.FindObjectOfType<SSMultiplayerGameController>().SimonSays);
+        Assert.True(MultiplayerGameHandler.canUseHelpButton);
+    }
+
+    [Fact]
     public void BackButtonAndEscapeLeaveTheBoardUnlessAWebViewIsOpenAndEscapeQuitsTheMenu()
     {
         Board();

@@ -270,7 +270,8 @@ namespace SimonSays
 				yield return new WaitForSeconds(random);
 			}
 			
-			StartNewGame();
+			if(finished)
+				StartNewGame();
 		}
 	}
 }
