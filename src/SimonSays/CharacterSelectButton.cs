@@ -26,7 +26,8 @@ namespace SimonSays
         {
             base.OnClick();
 
-            StartCoroutine(OnClickAnimation());
+            StopCoroutine("OnClickAnimation");
+            StartCoroutine("OnClickAnimation");
 
             selectCharacter.ChooseCharacter(character);
         }
