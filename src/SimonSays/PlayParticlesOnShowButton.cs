@@ -42,7 +42,7 @@ namespace SimonSays
         {
             if (obj.Button == simonSaysButton)
             {
-                if (Random.Range(0, 100) <= chanceToShow) Invoke("PlayParticles", showDelay);
+                if (Random.Range(0, 100) < chanceToShow) Invoke("PlayParticles", showDelay);
             }
             else
             {
