@@ -45,7 +45,7 @@ namespace SimonSays
 
         private void UpdateCounter(RoundCompletedEvent evt)
         {
-            if (highScore <= gameController.Round)
+            if (highScore < gameController.Round)
             {
                 highScore = gameController.Round;
                 PlayerPrefs.SetInt("SSHighScore" + GameboardStatus.currentGameboard, highScore);
@@ -79,7 +79,7 @@ namespace SimonSays
 
         private void UpdateCounter()
         {
-            if (highScore <= gameController.Round)
+            if (highScore < gameController.Round)
             {
                 highScore = gameController.Round;
                 PlayerPrefs.SetInt("SSHighScore" + GameboardStatus.currentGameboard, highScore);
