@@ -103,6 +103,15 @@ namespace SimonSays
             Utils.GlobalEvents.RemoveListener<WrongButtonPressedEvent>(OnWrongButtonPressedEvent);
             Utils.GlobalEvents.RemoveListener<TapButtonEvent>(OnTapButtonPressedEvent);
             Utils.GlobalEvents.RemoveListener<OnHelpButtonPressed>(OnHelpButtonPressedEvent);
+            if (currentState != State.rightButtonClicked)
+            {
+                CancelInvoke("GoToNextState");
+            }
+            CancelInvoke("ShowButtonOrder");
+            CancelInvoke("StartNewGame");
+            CancelInvoke("NextRound");
+            CancelInvoke("SendShowItemEvent");
+            CancelInvoke("CheckItemBeingShown");
         }
         #endregion
 
