@@ -345,6 +345,10 @@ namespace SimonSays
 
         private void OnHelpButtonPressedEvent(OnHelpButtonPressed evt)
         {
+            if (simonSays == null || simonSays.Count == 0)
+            {
+                return;
+            }
             currentButtonID = 0;
             roundStarted = false;
             ShowButtonOrder();
