@@ -1,6 +1,7 @@
 // The game through the example's scene (Game): jobs 1-9 of shared/JOBS.md, driven by its commands.
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using SimonSays;
 using UnityEngine;
 using UnityEngine.Audio;
@@ -56,6 +57,23 @@ public class GameTests : WorldTest
         Await(game);
         Assert.Equal(0, game.Round);
         Assert.Single(World.GetField<List<int>>(game, "simonSays"));
+    }
+
+    [Fact(Timeout = 10000)]
+    public async Task OnlyDifferentButtonsGoesOnOnceEveryButtonWasShown()
+    {
+        SSGameController game = Board();
+        World.SetField(game.GetComponent<SSInfo>(), "onlyDifferentButtons", true);
+        World.SetField(game.GetComponent<SSInfo>(), "winable", false);
+        for (int round = 0; round < 4; round++)
+        {
+            Repeat(game);
+        }
+        // No button is left unused for the fifth round: it must still come (the timeout fails a hang).
+        await Task.Run(() => Await(game));
+        List<int> sequence = World.GetField<List<int>>(game, "simonSays");
+        Assert.Equal(5, sequence.Count);
+        Assert.Equal(4, sequence.Take(4).Distinct().Count());
     }
 
     [Fact]
@@ -137,6 +155,21 @@ public class GameTests : WorldTest
     }
 
     [Fact]
+    public void TwoPlayerHelpBeforeTheTurnsSequenceShowsLetsThePlayerRepeatIt()
+    {
+        Game.Build();
+        StartTwoPlayer();
+        Run("tap Board1Button0", "wait 1");
+        Repeat(Object.FindObjectOfType<SSMultiplayerGameController>(), null, "Board2Button");
+        Run("tap Board2Button1", "wait 0.5", "tap HelpButton-0");
+        SSMultiplayerGameController first = Object.FindObjectOfType<SSMultiplayerGameController>();
+        Await(first);
+        Run("tap Board1Button0", "wait 1", "tap Board1Button1", "wait 0.5");
+        Assert.True(GameObject.Find("ReplayButton") == null);
+        Assert.True(World.GetField<bool>(first, "chooseButton"));
+    }
+
+    [Fact]
     public void FreestyleLetsEveryButtonPlayUntilSwitchedOff()
     {
         SSGameController game = Board();
@@ -215,6 +248,20 @@ public class GameTests : WorldTest
         Run("wait 10");
         Assert.True(GameObject.Find("ReplayButton") == null);
         Assert.True(GameObject.Find("BackButton") != null);
+    }
+
+    [Fact]
+    public void ReplayDuringTheFireworksIsNotRestartedWhenTheyEnd()
+    {
+        Game.Build();
+        StartTwoPlayer();
+        Run("tap Board1Button0", "wait 1.5", "tap Board2Button1", "wait 1");
+        Object.FindObjectOfType<MultiplayerGameHandler>().StartNewGame();
+        SSMultiplayerGameController game = Object.FindObjectOfType<SSMultiplayerGameController>();
+        Scene.Tap(game.GetComponent<SSInfo>().GetButtons()[0].gameObject);
+        Run("wait 10");
+        Assert.Single(Object.FindObjectOfType<SSMultiplayerGameController>().SimonSays);
+        Assert.True(MultiplayerGameHandler.canUseHelpButton);
     }
 
     [Fact]

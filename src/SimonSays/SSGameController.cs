@@ -103,6 +103,15 @@ namespace SimonSays
             Utils.GlobalEvents.RemoveListener<WrongButtonPressedEvent>(OnWrongButtonPressedEvent);
             Utils.GlobalEvents.RemoveListener<TapButtonEvent>(OnTapButtonPressedEvent);
             Utils.GlobalEvents.RemoveListener<OnHelpButtonPressed>(OnHelpButtonPressedEvent);
+            if (currentState != State.rightButtonClicked)
+            {
+                CancelInvoke("GoToNextState");
+            }
+            CancelInvoke("ShowButtonOrder");
+            CancelInvoke("StartNewGame");
+            CancelInvoke("NextRound");
+            CancelInvoke("SendShowItemEvent");
+            CancelInvoke("CheckItemBeingShown");
         }
         #endregion
 
@@ -169,7 +178,7 @@ namespace SimonSays
         {
             itemBeingShown = false;
             int newInt = Random.Range(0, buttons.Length);
-            while (simonSaysInfo.OnlyDifferentButtons && simonSays.Count > 0 && simonSays.Contains(newInt))
+            while (simonSaysInfo.OnlyDifferentButtons && simonSays.Count > 0 && simonSays.Count < buttons.Length && simonSays.Contains(newInt))
             {
                 newInt = Random.Range(0, buttons.Length);
             }
@@ -336,6 +345,10 @@ namespace SimonSays
 
         private void OnHelpButtonPressedEvent(OnHelpButtonPressed evt)
         {
+            if (simonSays == null || simonSays.Count == 0)
+            {
+                return;
+            }
             currentButtonID = 0;
             roundStarted = false;
             ShowButtonOrder();
