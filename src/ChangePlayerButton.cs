@@ -22,9 +22,9 @@ public class ChangePlayerButton : Button
 
     protected override void OnClick()
     {
-        StopAllCoroutines();
+        StopCoroutine("OnClickAnimation");
         this.transform.localScale = restScale;
-        StartCoroutine(OnClickAnimation());
+        StartCoroutine("OnClickAnimation");
         characterSelect.ChangePlayer(player);
     }
 

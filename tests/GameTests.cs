@@ -128,6 +128,9 @@ public class GameTests : WorldTest
         Repeat(game);
         Await(game);
         Assert.Equal(2, game.Round);
+        Vector3 size = GameObject.Find("HelpButton").transform.localScale;
+        Run("tap HelpButton", "wait 0.3", "tap HelpButton", "wait 2");
+        Assert.True(GameObject.Find("HelpButton").transform.localScale == size);
     }
 
     [Fact]

@@ -36,7 +36,8 @@ namespace SimonSays
             {
                 if ((isMultiplayer && MultiplayerGameHandler.canUseHelpButton) || !isMultiplayer)
                 {
-                    StartCoroutine(OnClickAnimation());
+                    StopCoroutine("OnClickAnimation");
+                    StartCoroutine("OnClickAnimation");
 
                     Utils.GlobalEvents.Invoke<OnHelpButtonPressed>(new OnHelpButtonPressed());
                 }

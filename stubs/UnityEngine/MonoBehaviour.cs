@@ -71,11 +71,6 @@ namespace UnityEngine
             World.StopCoroutines(this, c => c.routine == routine);
         }
 
-        public void StopAllCoroutines()
-        {
-            World.StopCoroutines(this, c => true);
-        }
-
         /// <summary>Brings the messages in line with the object's state: Awake once it is first
         /// active, OnEnable/OnDisable as it becomes active and enabled or stops being so.</summary>
         internal void SyncState()
