@@ -107,7 +107,7 @@ public class FireworksRocket : MonoBehaviour
     {
         Vector3 dir = movePosition - transform.position;
 
-        float angle = Mathf.Atan2(dir.y, dir.x) * 57.29578f - 90;
+        float angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg - 90;
         Quaternion newQuat = Quaternion.AngleAxis(angle, Vector3.forward);
 
         transform.rotation = Quaternion.Slerp(transform.rotation, newQuat, Time.deltaTime * speed);
@@ -131,12 +131,12 @@ public class FireworksRocket : MonoBehaviour
 
     private void FadeLight()
     {
-        Color border = pointLight.color;
-        if (border.b > 0) border.b-= .01f;
-        if (border.g > 0) border.g-= .01f;
-        if (border.r > 0) border.r-= .01f;
+        Color lightColor = pointLight.color;
+        if (lightColor.b > 0) lightColor.b-= .01f;
+        if (lightColor.g > 0) lightColor.g-= .01f;
+        if (lightColor.r > 0) lightColor.r-= .01f;
 
-        pointLight.color = border;
+        pointLight.color = lightColor;
     }
 
     private void Dispose()
