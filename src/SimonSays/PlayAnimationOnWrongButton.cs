@@ -77,7 +77,7 @@ namespace SimonSays
 
             AssignAnimations();
 
-            Utils.GlobalEvents.AddListener<WrongButtonPressedEvent>(ShowButtonEventHandler);
+            Utils.GlobalEvents.AddListener<WrongButtonPressedEvent>(WrongButtonPressedEventHandler);
             Utils.GlobalEvents.AddListener<RoundCompletedEvent>(OnRoundCompletedEvent);
         }
 
@@ -88,7 +88,7 @@ namespace SimonSays
                 Debug.Log ("[PlayAnimationOnWrongButton] Removing Eventlisteners");
             }
 
-            Utils.GlobalEvents.RemoveListener<WrongButtonPressedEvent>(ShowButtonEventHandler);
+            Utils.GlobalEvents.RemoveListener<WrongButtonPressedEvent>(WrongButtonPressedEventHandler);
             Utils.GlobalEvents.RemoveListener<RoundCompletedEvent>(OnRoundCompletedEvent);
         }
 
@@ -97,7 +97,7 @@ namespace SimonSays
             round ++;
         }
 
-        private void ShowButtonEventHandler(WrongButtonPressedEvent obj)
+        private void WrongButtonPressedEventHandler(WrongButtonPressedEvent obj)
         {
             if (!(stopAfterRounds && round >= roundsToStop))
                 PlayAnimation();

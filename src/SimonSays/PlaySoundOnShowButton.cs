@@ -36,15 +36,15 @@ namespace SimonSays
 
         protected void OnEnable()
         {
-            Utils.GlobalEvents.AddListener<ShowButtonEvent>(OnAnimationEvent);
+            Utils.GlobalEvents.AddListener<ShowButtonEvent>(OnShowButtonEvent);
         }
 
         protected void OnDisable()
         {
-            Utils.GlobalEvents.RemoveListener<ShowButtonEvent>(OnAnimationEvent);
+            Utils.GlobalEvents.RemoveListener<ShowButtonEvent>(OnShowButtonEvent);
         }
 
-        private void OnAnimationEvent(ShowButtonEvent evt)
+        private void OnShowButtonEvent(ShowButtonEvent evt)
         {
             if (button == null)
             {

@@ -31,15 +31,15 @@ namespace SimonSays
 
         protected void OnEnable()
         {
-            Utils.GlobalEvents.AddListener<TapButtonEvent>(OnAnimationEvent);
+            Utils.GlobalEvents.AddListener<TapButtonEvent>(OnTapButtonEvent);
         }
 
         protected void OnDisable()
         {
-            Utils.GlobalEvents.RemoveListener<TapButtonEvent>(OnAnimationEvent);
+            Utils.GlobalEvents.RemoveListener<TapButtonEvent>(OnTapButtonEvent);
         }
 
-        private void OnAnimationEvent(TapButtonEvent evt)
+        private void OnTapButtonEvent(TapButtonEvent evt)
         {
             if (button == null)
             {
