@@ -216,12 +216,12 @@ namespace SimonSays
 		
 		void ShowButtonOrder()
 		{
-			SSButton currentButton = buttons[simonSays[currentButtonID]];
-			if(!currentButton.gameObject.activeInHierarchy)
+			SSButton button = buttons[simonSays[currentButtonID]];
+			if(!button.gameObject.activeInHierarchy)
 			{
-				currentButton.gameObject.SetActive(true);
+				button.gameObject.SetActive(true);
 			}
-			Utils.GlobalEvents.Invoke(new ShowButtonEvent(currentButton));
+			Utils.GlobalEvents.Invoke(new ShowButtonEvent(button));
 			Invoke("OnShowButtonInvoke", Time.deltaTime);
 		}
 		
