@@ -24,9 +24,9 @@ public class LanguageLocalisation : MonoBehaviour
         TextAsset t = (Resources.Load(textfile) as TextAsset);
         // split the text file at the ,
         string data = t.text; 
-        string[] tranlastions = data.Split(','); // separate them
+        string[] translations = data.Split(','); // separate them
         
-        return tranlastions[Language];
+        return translations[Language];
     }
 
     /// <summary>

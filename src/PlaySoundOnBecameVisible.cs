@@ -31,11 +31,11 @@ public class PlaySoundOnBecameVisible : MonoBehaviour
             {
                 if (data[i].meshRenderer.isVisible)
                 {
-                    var distance = CalculateVolume(data[i].meshRenderer.transform);
+                    var volume = CalculateVolume(data[i].meshRenderer.transform);
 
                     if (data[i].channel != null)
                     {
-                        data[i].channel.Volume = distance;
+                        data[i].channel.Volume = volume;
                     }
 
                     if (!audioManager.IsPlaying(data[i].asset))

@@ -177,12 +177,12 @@ namespace SimonSays
         private void NextRound()
         {
             itemBeingShown = false;
-            int newInt = Random.Range(0, buttons.Length);
-            while (simonSaysInfo.OnlyDifferentButtons && simonSays.Count > 0 && simonSays.Count < buttons.Length && simonSays.Contains(newInt))
+            int buttonIndex = Random.Range(0, buttons.Length);
+            while (simonSaysInfo.OnlyDifferentButtons && simonSays.Count > 0 && simonSays.Count < buttons.Length && simonSays.Contains(buttonIndex))
             {
-                newInt = Random.Range(0, buttons.Length);
+                buttonIndex = Random.Range(0, buttons.Length);
             }
-            simonSays.Add(newInt);
+            simonSays.Add(buttonIndex);
             ShowButtonOrder();
         }
 

@@ -40,9 +40,9 @@ namespace Utils
             }
             if (objectsToActivate.Length != 0)
             {
-                foreach (GameObject objecte in objectsToActivate)
+                foreach (GameObject obj in objectsToActivate)
                 {
-                    objecte.SetActive(enabledBool);
+                    obj.SetActive(enabledBool);
                 }
             }
         }
