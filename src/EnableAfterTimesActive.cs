@@ -10,8 +10,7 @@ public class EnableAfterTimesActive : MonoBehaviour
         int counter = PlayerPrefs.GetInt(this.gameObject.name + "-enable");
         if(counter != times)
         {
-            int x = counter + 1;
-            PlayerPrefs.SetInt(this.gameObject.name + "-enable", x);
+            PlayerPrefs.SetInt(this.gameObject.name + "-enable", counter + 1);
 
             this.gameObject.SetActive(false);
         }

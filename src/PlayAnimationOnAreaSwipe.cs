@@ -39,11 +39,9 @@ public class PlayAnimationOnAreaSwipe : MonoBehaviour
         {
             animationPlaying = true;
 
-            int randomValue = animationNames.Length;
-
             // Integer Random.Range excludes the upper bound, so any index from 0 to Length - 1 can
             // be picked; animationNames must not be empty.
-            int randomAnimIndex = Random.Range(0, randomValue);
+            int randomAnimIndex = Random.Range(0, animationNames.Length);
 
             animationController.Play(animationNames[randomAnimIndex]);
 

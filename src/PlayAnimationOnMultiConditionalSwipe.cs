@@ -52,10 +52,8 @@ public class PlayAnimationOnMultiConditionalSwipe : MonoBehaviour
             {
                 animationPlaying = true;
 
-                int randomValue = animationNames.Length;
-
                 // Picks an index from 0 to Length - 1; an empty name list throws.
-                int randomAnimIndex = Random.Range(0, randomValue);
+                int randomAnimIndex = Random.Range(0, animationNames.Length);
 
                 animationController.Play(animationNames[randomAnimIndex]);
 

@@ -40,9 +40,7 @@ public class PlaySoundOnBecameVisible : MonoBehaviour
 
                     if (!audioManager.IsPlaying(data[i].asset))
                     {
-                        var channel = audioManager.Play(data[i].asset, data[i].loop);
-
-                        data[i].channel = channel;
+                        data[i].channel = audioManager.Play(data[i].asset, data[i].loop);
                     }
                 }
                 else if (audioManager.IsPlaying(data[i].asset))

@@ -45,8 +45,7 @@ public class SelectCharacter : MonoBehaviour
 	{
 		backgroundMusic.Stop();
 
-		GameObject loadingScreen;
-		loadingScreen = Instantiate(Resources.Load(LOADINGSCREENPATH, typeof(GameObject))) as GameObject;
+		GameObject loadingScreen = Instantiate(Resources.Load(LOADINGSCREENPATH, typeof(GameObject))) as GameObject;
 
 		Vector3 position = Vector3.zero;
 		List<ResourceRequest> requests = new List<ResourceRequest>();
@@ -56,8 +55,7 @@ public class SelectCharacter : MonoBehaviour
 			int gameboardID = (int)players[i];
 			string gameboardName = GAMEBOARDNAME + gameboardID;
 
-			ResourceRequest rr = Resources.LoadAsync(gameboardName);
-			requests.Add(rr);
+			requests.Add(Resources.LoadAsync(gameboardName));
 		}
 
 		for(int i = requests.Count - 1; i >= 0; i--)
@@ -66,8 +64,7 @@ public class SelectCharacter : MonoBehaviour
 			{
 				yield return null;
 			}
-			GameObject newPlayer;
-			newPlayer = Instantiate(requests[i].asset, position, Quaternion.identity) as GameObject;
+			GameObject newPlayer = Instantiate(requests[i].asset, position, Quaternion.identity) as GameObject;
 			newPlayer.transform.parent = transform.parent;
 
 			if(i == 1)

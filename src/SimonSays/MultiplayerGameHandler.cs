@@ -260,8 +260,7 @@ namespace SimonSays
 			{
 				
 				int randomRocket = Random.Range(0, rockets.Length);
-				GameObject rocket;
-				rocket  = Instantiate(rockets[randomRocket], spawnPosition, rockets[randomRocket].transform.rotation) as GameObject;
+				GameObject rocket = Instantiate(rockets[randomRocket], spawnPosition, rockets[randomRocket].transform.rotation) as GameObject;
 				if(currentPlayer == Players.player02)
 					rocket.GetComponent<FireworksRocket>().SetRandomHeight(-25, -32);
 				float random = Random.Range(5, 10);

@@ -163,8 +163,7 @@ namespace SimonSays
                 Debug.Log("[SSButton] Playing New Tap Animation");
             }
             GlobalEvents.Invoke<OnTapAnimationPlayed>(new OnTapAnimationPlayed(animController));
-            int tempInt = Random.Range(0, tapAnimations.Count);
-            animController.Play(tapAnimations[tempInt]);
+            animController.Play(tapAnimations[Random.Range(0, tapAnimations.Count)]);
         }
 
         private void PlayShowAnimation()
@@ -174,8 +173,7 @@ namespace SimonSays
                 Debug.Log("[SSButton] Playing New Show Animation");
             }
             GlobalEvents.Invoke<OnShowAnimationPlayed>(new OnShowAnimationPlayed(animController));
-            int tempInt = Random.Range(0, showAnimations.Count);
-            animController.Play(showAnimations[tempInt]);
+            animController.Play(showAnimations[Random.Range(0, showAnimations.Count)]);
         }
         #endregion
     }

@@ -56,8 +56,7 @@ namespace SimonSays
             {
                 if (transform.localScale != bigScale && big)
                 {
-                    Vector3 scaler = new Vector3(0.01f, 0.01f, 0.01f);
-                    transform.localScale += scaler;
+                    transform.localScale += new Vector3(0.01f, 0.01f, 0.01f);
                 }
                 else if (big)
                 {
@@ -65,8 +64,7 @@ namespace SimonSays
                 }
                 else if (!big && transform.localScale != oldScale)
                 {
-                    Vector3 scaler = new Vector3(0.01f, 0.01f, 0.01f);
-                    transform.localScale -= scaler;
+                    transform.localScale -= new Vector3(0.01f, 0.01f, 0.01f);
                 }
                 else
                 {

@@ -101,8 +101,7 @@ namespace SimonSays
 
 			for(int i = 0; i < 3; i++)
 			{
-				GameObject instance;
-				instance = Instantiate(helpButton, Vector3.zero, helpButton.transform.rotation) as GameObject;
+				GameObject instance = Instantiate(helpButton, Vector3.zero, helpButton.transform.rotation) as GameObject;
 				instance.name = "HelpButton-" + i;
 				instance.transform.parent = transform.parent;
 
