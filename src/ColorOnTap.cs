@@ -5,7 +5,7 @@ using Utils;
 public class ColorOnTap : Tap
 {
     private Color baseColor;
-    [SerializeField] private Color tapColor = new Color(.5f, .5f, .5f, 1f);
+    [SerializeField] private Color tapColor = Color.gray;
     [SerializeField] private SpriteRenderer[] sprtRenderer;
     [SerializeField] private SkeletonAnimation[] skeletons;
 

@@ -16,7 +16,7 @@ public class LoopingMovement : MonoBehaviour {
             }
             else
             {
-                  Vector3 movement = new Vector3(1, 0, 0) * speed * Time.deltaTime;
+                  Vector3 movement = Vector3.right * speed * Time.deltaTime;
                   transform.localPosition += movement;
             }
       }

@@ -25,6 +25,6 @@ public class MicMovement : MonoBehaviour
     void Update()
     {
         if(microphone.position.y > endPosition.y)
-            microphone.position-= (new Vector3(0,1,0)*moveSpeed*Time.deltaTime);
+            microphone.position-= (Vector3.up*moveSpeed*Time.deltaTime);
     }
 }

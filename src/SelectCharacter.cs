@@ -84,26 +84,26 @@ public class SelectCharacter : MonoBehaviour
 
 	public void ChangePlayer()
 	{
-		playerSprites[currentPlayerChoosing].color = new Color(0.5f, 0.5f, 0.5f, 1);
+		playerSprites[currentPlayerChoosing].color = Color.gray;
 		if(currentPlayerChoosing == 1)
 			currentPlayerChoosing = 0;
 		else
 			currentPlayerChoosing = 1;
 
 		playerSelecters[currentPlayerChoosing].Trigger();
-		playerSprites[currentPlayerChoosing].color = new Color(1, 1, 1, 1);
+		playerSprites[currentPlayerChoosing].color = Color.white;
 	}
 
 	public void ChangePlayer(int player)
 	{
 		if(currentPlayerChoosing != player)
 		{
-			playerSprites[currentPlayerChoosing].color = new Color(0.5f, 0.5f, 0.5f, 1);
+			playerSprites[currentPlayerChoosing].color = Color.gray;
 
 			currentPlayerChoosing = player;
 
 			playerSelecters[currentPlayerChoosing].Trigger();
-			playerSprites[currentPlayerChoosing].color = new Color(1, 1, 1, 1);
+			playerSprites[currentPlayerChoosing].color = Color.white;
 		}
 	}
 
@@ -153,6 +153,6 @@ public class SelectCharacter : MonoBehaviour
 
 	private void Start()
 	{
-		playerSprites[1].color = new Color(0.5f, 0.5f, 0.5f, 1);
+		playerSprites[1].color = Color.gray;
 	}
 }
