@@ -32,8 +32,8 @@ public class FollowPath : MonoBehaviour
     {
         if(counter < path.Length && triggered)
         {
-            base.transform.position = Vector3.MoveTowards(transform.position, path[counter].position, speed);
-            if(Vector3.Distance(base.transform.position, path[counter].position) < 1f)
+            transform.position = Vector3.MoveTowards(transform.position, path[counter].position, speed);
+            if(Vector3.Distance(transform.position, path[counter].position) < 1f)
             {
                 counter ++;
                 if(loop && counter == path.Length)

@@ -37,7 +37,7 @@ namespace Utils {
 					do {
 						element = elements[UnityEngine.Random.Range(0, this.elements.Count)];
 					}
-					while ((object)this.currentOrder[this.currentOrder.Count - 1] == (object)element);
+					while (this.currentOrder[this.currentOrder.Count - 1] == element);
 				}
 				else if (this.elements.Count > 0) {
 					element = elements[UnityEngine.Random.Range(0, this.elements.Count)];
