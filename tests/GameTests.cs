@@ -1,4 +1,4 @@
-// The game through the example's scene (Game): jobs 1-9 of shared/JOBS.md, driven by its commands.
+// The game through the example's scene (Game), driven by its commands.
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
